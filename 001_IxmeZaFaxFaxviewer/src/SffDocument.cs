@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.Drawing;
+
+namespace IxmeZa.Fax.Faxviewer
+{
+  internal class SffDocument
+  {
+    public enum enumSTATE
+    {
+      OK,
+      EMPTY,
+      NOSFF,
+      CORRUPT
+    }
+    private SffDocumentHead dkk;
+    private int byte_pos;
+
+    private enumSTATE m_state;
+    private List<SffPage> list_sffpages;
+    private List<Bitmap> _list_bitmaps;
+
+    private const ushort const_offset_first_page = 20;
+
+    private sendBnp my_CB;
+
+    public enumSTATE state { get { return m_state; } }
+    public SffDocument(ref byte[] data, sendBnp cb)
+    {
+      try
+      {
+        my_CB = cb;
+        m_state = enumSTATE.OK;
+        list_sffpages = new List<SffPage>();
+        _list_bitmaps = new List<Bitmap>();
+        get_SffDocumentHeader(ref data);
+        if (dkk.isSFF)
+        {
+          get_SffPages(ref data);
+        }
+        else
+        {
+          m_state = enumSTATE.NOSFF;
+        }
+      }
+      catch (Exception exp)
+      {
+        // A failed read leaves state OK and keeps any bitmaps already decoded.
+        Program.ExceptionMsg("001", exp);
+      }
+      
+    }
+
+    public List<Bitmap> list_bitmaps
+    {
+      get { return _list_bitmaps; }
+    }
+
+    #region privat
+    private void get_SffDocumentHeader(ref byte[] data)
+    {
+      dkk = new SffDocumentHead(ref data,ref byte_pos);
+    }
+
+    private void get_SffPages(ref byte[] data)
+    {
+      // Reading the header leaves the position at 20, so it only moves when the header points
+      // elsewhere.
+      if (dkk.Offset_first_page_header != const_offset_first_page)
+      {
+        byte_pos = dkk.Offset_first_page_header;
+      }
+
+      int pos = 100;
+      if (dkk.Page_count > 1)
+      {
+        // Each page adds this share to the progress value; with 3 pages the steps are 33, 66, 99,
+        // so the total never quite reaches 100 unless the count divides it.
+        pos = 100 / dkk.Page_count;
+      }
+
+      int i = 0;
+      // Pages are read until one reports no following header, not by page count; the loop body
+      // runs at least once even when the count is zero.
+      do
+      {
+        list_sffpages.Add(new SffPage(ref data,ref byte_pos));
+        _list_bitmaps.Add(list_sffpages.Last().bmSeite);
+        i = i + pos;
+        if(my_CB != null)
+          my_CB(list_sffpages.Last().bmSeite, i);
+      }
+      while (list_sffpages.Last().header);
+    }
+   #endregion privat
+
+  }
+}
