@@ -47,7 +47,8 @@ namespace IxmeZa.Fax.Faxviewer
       }
       catch (Exception exp)
       {
-        // A failed read leaves state OK and keeps any bitmaps already decoded.
+        // A failed read (e.g. a file that breaks off) is CORRUPT and keeps any bitmaps already decoded.
+        m_state = enumSTATE.CORRUPT;
         Program.ExceptionMsg("001", exp);
       }
       

@@ -1,0 +1,9 @@
+using System.Drawing;
+
+namespace IxmeZa.Fax.Faxviewer
+{
+  /// <summary>
+  /// Hands on each decoded page and the progress value (percent of the pages).
+  /// </summary>
+  internal delegate void sendBnp(Bitmap bmSeite, int progress);
+}
