@@ -81,11 +81,10 @@ namespace ZallaZa
             // Without DatevUmfeld, OK closes without any required-field or e-mail check.
             if (DatevUmfeld)
             {
-                // Only trailing whitespace is trimmed, so leading spaces count as input; the fax
-                // header is checked untrimmed, so a header of blanks passes.
+                // Only trailing whitespace is trimmed, so leading spaces count as input.
                 if ((tb_Benutzer.Text.TrimEnd().Length > 0) &&
                     (tb_Password.Text.TrimEnd().Length > 0) &&
-                    (tb_FaxHeader.Text.Length > 0) &&
+                    (tb_FaxHeader.Text.Trim().Length > 0) &&
                     (tb_EmailAddress.Text.TrimEnd().Length > 0))
                 {
                     // The untrimmed text is checked, so trailing blanks reach the format check

@@ -184,6 +184,7 @@ namespace ZallaZa
 				{
                     // erfolgreich versandt
 					Save();
+                    OpenWebInterface(2);
 
                     if ((ParamSFFFile != null) && (ParamSFFFile.Length > 4) && File.Exists(ParamSFFFile))
                     {
@@ -247,7 +248,7 @@ namespace ZallaZa
                             else
                             {
                                 Destination.Remove(cbNumber.Text.Trim());
-                                Destination.Insert(0, cbNumber.Text.Trim());
+                                Destination.Insert(0, ParamNumber.Trim());
                                 cbNumber.SelectedIndex = 0;
                                 cbNumber.Text = ParamNumber.Trim();
                             }
@@ -272,7 +273,7 @@ namespace ZallaZa
                             else
                             {
                                 Headline.Remove(cbHeadline.Text.Trim());
-                                Headline.Insert(0, cbHeadline.Text.Trim());
+                                Headline.Insert(0, ParamHeadline.Trim());
                                 cbHeadline.Text = Headline[0];
                             }
                         }
@@ -295,7 +296,7 @@ namespace ZallaZa
                             else
                             {
                                 StationID.Remove(cbStationId.Text.Trim());
-                                StationID.Insert(0, cbStationId.Text.Trim());
+                                StationID.Insert(0, ParamStationid.Trim());
                                 cbStationId.SelectedIndex = 0;
                             }
                         }
@@ -916,7 +917,7 @@ namespace ZallaZa
 		/// </summary>
 		private void CreateFormField()
 		{
-            ThisUser =  WindowsIdentity.GetCurrent().Name.Split('\\')[1];
+            ThisUser =  WindowsIdentity.GetCurrent().Name.Split('\\').Last();
 			ThisComputer = Environment.MachineName;
 			myGuid = System.Guid.NewGuid().ToString();
 			// Die HTTP Parameter als NameValueCollection
@@ -1348,6 +1349,7 @@ namespace ZallaZa
                         }
                     }
 					Save();
+                    OpenWebInterface(2);
 
                     if ((ParamSFFFile != null) && (ParamSFFFile.Length > 4) && File.Exists(ParamSFFFile))
                     {   // Stationsdatei im temp löschen..
@@ -1660,14 +1662,34 @@ namespace ZallaZa
                 this.Text = this.Text +" - "+ fax;
 			// prüfung nur im GUI (show ist leicht zeitverzögert)
             CheckForAssistent();
+            OpenWebInterface(1);
+        }
+
+        /// <summary>
+        /// "Fax-Versand-Handling": 1 = Webseite sofort aufrufen, 2 = Webseite nach Versand aufrufen
+        /// </summary>
+        private void OpenWebInterface(int iWhen)
+        {
+            if (WebInterface == iWhen && WebURL.Trim().Length > 0)
+            {
+                try
+                {
+                    Process.Start(WebURL);
+                }
+                catch (Exception ex)
+                {
+                    lbError.Items.Add(DateTime.Now.ToString(ErrorTimeFormat) + ex.Message);
+                }
+            }
         }
 
 		private void FormMain_Load(object sender, EventArgs e)
 		{
 			// Anhaengen der Version an den Fenstertitel
 			this.Text = this.Text + " v" + Assembly.GetExecutingAssembly().GetName().Version.ToString();
-            // no number visible
-            cbNumber.Text = "";
+            // no number visible (but the one from the command line)
+            if (ParamNumber == null)
+                cbNumber.Text = "";
 
             // Outlook schalter ausschalten, wenn nicht installiert...
             btnOutlook.Visible = CheckOutlook();

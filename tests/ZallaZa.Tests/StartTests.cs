@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+namespace ZallaZa.Tests
+{
+    public class StartTests
+    {
+        /// <summary>Job 1: the printer's start with options fills the fields and tops the histories.</summary>
+        [Fact]
+        public void StartWithFaxAndOptions()
+        {
+            Ui.Install();
+            Ui.SetUser();
+            Ui.SetValue("DialedNums", new[] { "089 1234", "0911-4711" });
+            string fax = Ui.TempFax();
+
+            string output = Ui.Probe("Start", fax, out int exitCode, "/N:0911-4711", "/H:Neue Kopfzeile", "/I:+49 911 4711", "/R:5", "/D:20261224", "/T:1530");
+
+            Assert.Contains("Title=TE SendFax v1.0.0.0 - Fax_Test\n", output);
+            Assert.Contains("cbNumber=0911-4711\n", output);
+            Assert.Contains("Destination=0911-4711|089 1234\n", output);
+            Assert.Contains("cbHeadline=Neue Kopfzeile\n", output);
+            Assert.Contains("Headline=Neue Kopfzeile|Kanzlei Test\n", output);
+            Assert.Contains("StationID=+49 911 4711\n", output);
+            Assert.Contains("nudRetries=5\n", output);
+            Assert.Contains("dtDate=20261224\n", output);
+            Assert.Contains("dtTime=1530\n", output);
+            Assert.DoesNotContain("MESSAGE=", output);
+        }
+
+        [Fact]
+        public void StartWithoutFaxSaysSoAndExits()
+        {
+            Ui.Install();
+            Ui.SetUser();
+            // only options, no fax file on the command line
+            string output = Ui.Run(Path.GetTempPath(), new Dictionary<string, string> { { "ZALLAZA_PROBE", "Start" } }, out int exitCode, "mono", Ui.TestExe, "/N:0911-4711");
+
+            Assert.Contains("MESSAGE=Es wurde kein Fax-Dokument übergeben!", output);
+            Assert.DoesNotContain("Title=", output);
+            Assert.Equal(0, exitCode);
+        }
+    }
+}
