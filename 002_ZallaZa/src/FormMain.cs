@@ -480,7 +480,8 @@ namespace ZallaZa
                     FileInList = true;
                     foreach (ClassSFFArchiv item in SFFArchiv)
                     {
-                        FileInList = item.ArchivFilename.Equals(strArchivFile, StringComparison.CurrentCultureIgnoreCase);
+                        // full paths: Mono joins the folder and the file with '/' after the '\'
+                        FileInList = Path.GetFullPath(item.ArchivFilename).Equals(Path.GetFullPath(strArchivFile), StringComparison.CurrentCultureIgnoreCase);
                         if (FileInList)
                             break;
                     }
@@ -2058,8 +2059,8 @@ namespace ZallaZa
             
             if ( RemoveInternational && national == LocalInternational )
                 national = "";
-            if ( RemoveZero && national != "" && areacode.Length > 2 && areacode.Substring(1,1) == "0" )
-                areacode = areacode[0].ToString() + areacode.Substring(2);
+            if ( RemoveZero && national != "" && areacode.Length > 2 && areacode.Substring(0,1) == "0" )
+                areacode = areacode.Substring(1);
             if ( InsertZero && national == "" && areacode.Length > 5 && areacode.Substring(0,1) != "0")
                 areacode = "0" + areacode;
 
