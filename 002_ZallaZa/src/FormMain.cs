@@ -477,7 +477,7 @@ namespace ZallaZa
                 Boolean FileInList;
                 foreach (String strArchivFile in ArchivFiles)
                 {
-                    FileInList = true;
+                    FileInList = false;
                     foreach (ClassSFFArchiv item in SFFArchiv)
                     {
                         // full paths: Mono joins the folder and the file with '/' after the '\'

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace ZallaZa.Tests
@@ -47,6 +48,39 @@ namespace ZallaZa.Tests
             Ui.Click(form, "cbAnlagAllChecked_Click");
             Ui.Click(form, "btnFaxSend_Click");
             Console.WriteLine("NOT SENT: " + string.Join(" / ", Ui.Get<ListBox>(form, "lbError").Items.Cast<object>()));
+        }
+
+        /// <summary>"Vorschau" on the attachments tab with every attachment checked.</summary>
+        static void Preview(FormMain form)
+        {
+            Ui.Click(form, "cbAnlagAllChecked_Click");
+            Ui.Click(form, "btnPreviewArchiv_Click");
+            Console.WriteLine("Errors=" + string.Join(" / ", Ui.Get<ListBox>(form, "lbError").Items.Cast<object>()));
+        }
+
+        /// <summary>
+        /// Recording on ("Hinzufügen"), then the printer's start with the printout. Mono's named events don't
+        /// cross processes, so that start (AnalyzeJob, as Program calls it) runs in an AppDomain of this process.
+        /// </summary>
+        static void Archive(FormMain form)
+        {
+            Ui.Click(form, "btnRecordAnlagen_Click");
+            Console.WriteLine("Recording=" + DragDropPrint.isArchivePrintActive());
+            Thread.Sleep(500);
+            AppDomain.CreateDomain("Drucker").DoCallBack(PrinterStart);
+            for (int i = 0; i < 60; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Console.WriteLine("List=" + string.Join("|", Ui.Get<CheckedListBox>(form, "cbAnlagen").Items.Cast<ClassSFFArchiv>().Select(a => a.ArchivName)));
+            Ui.Click(form, "btnRecordAnlagen_Click");
+            Console.WriteLine("Recording=" + DragDropPrint.isArchivePrintActive());
+        }
+
+        static void PrinterStart()
+        {
+            Console.WriteLine("Archived=" + AnalyzeJob.ArchivePrintJob());
         }
     }
 }
