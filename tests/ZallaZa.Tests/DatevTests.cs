@@ -143,6 +143,29 @@ namespace ZallaZa.Tests
             form.Hide();
         }
 
+        /// <summary>DATEV mode: the title, "IxmeZa-" labels and no station id in the main form and the assistant.</summary>
+        [Fact]
+        public void DatevModeLabelsAndHiddenFields()
+        {
+            Ui.Install(datev: 1);
+            Ui.SetUser();
+            FormMain form = new FormMain();
+            Assert.Equal(Resource.IDS_TITLE, form.Text);
+            Assert.Equal("IxmeZa-Benutzername", Ui.Get<Label>(form, "labelBenutzerName").Text);
+            form.Show();
+            Assert.True(Ui.Get<ComboBox>(form, "cbNumber").Visible);
+            Assert.False(Ui.Get<ComboBox>(form, "cbStationId").Visible);
+            form.Hide();
+
+            FormAssistent assistent = new FormAssistent();
+            assistent.DatevUmfeld = true;
+            assistent.Show();
+            Assert.Equal("IxmeZa-Benutzername *", Ui.Get<Label>(assistent, "lbl_Benutzer").Text);
+            Assert.True(Ui.Get<TextBox>(assistent, "tb_FaxHeader").Visible);
+            Assert.False(Ui.Get<TextBox>(assistent, "tb_FaxstationAddress").Visible);
+            assistent.Hide();
+        }
+
         /// <summary>The "Outlook-Rufnummern-Filter" rules that a picked number goes through (local country 49, prefix 00).</summary>
         [Theory]
         [InlineData("+49 911 4711-99", true, true, true, true, "0911471199")]

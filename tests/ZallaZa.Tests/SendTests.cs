@@ -38,6 +38,10 @@ namespace ZallaZa.Tests
                 AddAttachment("Lageplan");
                 AddAttachment("Vollmacht");
                 string fax = Ui.TempFax();
+                // "Webseite nach Versand aufrufen"
+                string marker = fax + ".web";
+                Ui.SetValue("WebURL", Ui.OpenScript(marker));
+                Ui.SetValue("WebInterface", 2);
 
                 string output = Ui.Probe("Send", fax, out int exitCode);
 
@@ -59,6 +63,7 @@ namespace ZallaZa.Tests
                 Assert.Empty(Directory.GetFiles(Ui.ArchivPath));
                 Assert.Equal(0, exitCode);
                 Assert.False(File.Exists(fax));
+                Assert.True(File.Exists(marker));
                 Assert.Equal("0911 4711-99; Müller GmbH", ((string[])Ui.UserValue("DialedNums"))[0]);
             }
         }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace ZallaZa.Tests
@@ -27,6 +28,22 @@ namespace ZallaZa.Tests
             Assert.Contains("dtDate=20261224\n", output);
             Assert.Contains("dtTime=1530\n", output);
             Assert.DoesNotContain("MESSAGE=", output);
+        }
+
+        /// <summary>The histories: newest first, an option already there moves to the top, at most 10.</summary>
+        [Fact]
+        public void HistoryKeepsTheTenNewestFirst()
+        {
+            Ui.Install();
+            Ui.SetUser();
+            string[] numbers = Enumerable.Range(1, 10).Select(i => "0911-" + i).ToArray();
+            Ui.SetValue("DialedNums", numbers);
+            Ui.SetValue("Headlines", new[] { "Kopf A", "Kopf B" });
+
+            string output = Ui.Probe("Start", Ui.TempFax(), out int exitCode, "/N:0911-99", "/H:Kopf B");
+
+            Assert.Contains("Destination=0911-99|" + string.Join("|", numbers.Take(9)) + "\n", output);
+            Assert.Contains("Headline=Kopf B|Kopf A\n", output);
         }
 
         [Fact]
