@@ -8,9 +8,8 @@ namespace ZallaZa.Tests
 {
     public class DatevTests
     {
-        static FormDatevSDDsearch Loaded()
+        static FormDatevSDDsearch Loaded(FormDatevSDDsearch search)
         {
-            FormDatevSDDsearch search = new FormDatevSDDsearch();
             search.Show();
             // the contacts load in the background
             for (int i = 0; i < 100 && Rows(search).Count == 0; i++)
@@ -45,12 +44,7 @@ namespace ZallaZa.Tests
 
             List<string> seen = Ui.Answer(() => Ui.Click(form, "btnDatevSDD_Click"), f =>
             {
-                FormDatevSDDsearch search = (FormDatevSDDsearch)f;
-                for (int i = 0; i < 100 && Rows(search).Count == 0; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                }
+                FormDatevSDDsearch search = Loaded((FormDatevSDDsearch)f);
                 Select(search, "Meier, Anna");
                 Ui.Click(search, "btnOK_Click");
             });
@@ -64,7 +58,7 @@ namespace ZallaZa.Tests
         [Fact]
         public void MasterDataSearchByPrefixContainsAndActive()
         {
-            FormDatevSDDsearch search = Loaded();
+            FormDatevSDDsearch search = Loaded(new FormDatevSDDsearch());
             TextBox text = Ui.Get<TextBox>(search, "tbSearch");
 
             Assert.Equal(new[] { "Hausmeier Service KG", "Meier, Anna", "Müller Maschinenbau GmbH" }, Rows(search));
@@ -82,7 +76,7 @@ namespace ZallaZa.Tests
         [Fact]
         public void MasterDataContactFaxNumbersAndOneWithout()
         {
-            FormDatevSDDsearch search = Loaded();
+            FormDatevSDDsearch search = Loaded(new FormDatevSDDsearch());
 
             Select(search, "Müller Maschinenbau GmbH");
             Assert.Equal(new[] { "+49 911 471199; (Zentrale)", "+49 911 471198" }, Ui.Get<ListBox>(search, "lbDatevFaxnummern").Items.Cast<string>());
