@@ -2158,7 +2158,7 @@ namespace ZallaZa
                     if (SDDFax.FaxNumber.IndexOf(';') == -1 )
                         cbNumber.Text = ConvertNumber(SDDFax.FaxNumber) + "; " + SDDFax.FaxAdressat;
                     else
-                        cbNumber.Text = ConvertNumber(SDDFax.FaxNumber) + " " + SDDFax.FaxAdressat;
+                        cbNumber.Text = ConvertNumber(SDDFax.FaxNumber.Substring(0, SDDFax.FaxNumber.IndexOf(';'))) + SDDFax.FaxNumber.Substring(SDDFax.FaxNumber.IndexOf(';')) + " " + SDDFax.FaxAdressat;
                         
                     if ((cbNumber.Text.IndexOf(';') != -1) && (tbSubject.Text.Length == 0))
                         tbSubject.Text = cbNumber.Text.Substring(cbNumber.Text.IndexOf(';') + 1).Trim();

@@ -55,6 +55,29 @@ namespace ZallaZa.Tests
             Assert.Equal("Meier, Anna", Ui.Get<Control>(form, "tbSubject").Text);
         }
 
+        /// <summary>A number with a note: only the part before ';' is converted, the note and the name follow it.</summary>
+        [Fact]
+        public void MasterDataPickKeepsTheNoteBehindTheConvertedNumber()
+        {
+            Ui.Install();
+            Ui.SetUser();
+            FormMain form = new FormMain();
+            Ui.Get<TextBox>(form, "tbInternational").Text = "49";
+            Ui.Get<TextBox>(form, "tbPrefixInternational").Text = "00";
+
+            Ui.Answer(() => Ui.Click(form, "btnDatevSDD_Click"), f =>
+            {
+                FormDatevSDDsearch search = Loaded((FormDatevSDDsearch)f);
+                Select(search, "Müller Maschinenbau GmbH");
+                Ui.Click(search, "btnOK_Click");
+            });
+
+            string number = Ui.Get<Control>(form, "cbNumber").Text;
+            Assert.Equal("0049911471199;(Zentrale) Müller Maschinenbau GmbH", number);
+            Assert.True((bool)Ui.Call(form, "Check_Number", number.Split(';')[0]));
+            Assert.Equal("(Zentrale) Müller Maschinenbau GmbH", Ui.Get<Control>(form, "tbSubject").Text);
+        }
+
         [Fact]
         public void MasterDataSearchByPrefixContainsAndActive()
         {
