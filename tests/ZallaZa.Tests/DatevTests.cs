@@ -33,8 +33,12 @@ namespace ZallaZa.Tests
         }
 
         /// <summary>Job 10: "Datev-Stammdaten" from FormMain, pick a contact: its fax number and name go to number and subject.</summary>
-        [Fact]
-        public void MasterDataPickFillsNumberAndSubject()
+        [Theory]
+        // "+49 89 123456" without blanks: MakeCanonic gives the international form
+        [InlineData("Meier, Anna", "004989123456; Meier, Anna", "Meier, Anna")]
+        // a number with a note: only the part before ';' is converted, the note and the name follow it
+        [InlineData("Müller Maschinenbau GmbH", "0049911471199;(Zentrale) Müller Maschinenbau GmbH", "(Zentrale) Müller Maschinenbau GmbH")]
+        public void MasterDataPickFillsNumberAndSubject(string contact, string number, string subject)
         {
             Ui.Install();
             Ui.SetUser();
@@ -45,37 +49,15 @@ namespace ZallaZa.Tests
             List<string> seen = Ui.Answer(() => Ui.Click(form, "btnDatevSDD_Click"), f =>
             {
                 FormDatevSDDsearch search = Loaded((FormDatevSDDsearch)f);
-                Select(search, "Meier, Anna");
+                Select(search, contact);
                 Ui.Click(search, "btnOK_Click");
             });
 
             Assert.Single(seen);
-            // "+49 89 123456" without blanks: MakeCanonic gives the international form
-            Assert.Equal("004989123456; Meier, Anna", Ui.Get<Control>(form, "cbNumber").Text);
-            Assert.Equal("Meier, Anna", Ui.Get<Control>(form, "tbSubject").Text);
-        }
-
-        /// <summary>A number with a note: only the part before ';' is converted, the note and the name follow it.</summary>
-        [Fact]
-        public void MasterDataPickKeepsTheNoteBehindTheConvertedNumber()
-        {
-            Ui.Install();
-            Ui.SetUser();
-            FormMain form = new FormMain();
-            Ui.Get<TextBox>(form, "tbInternational").Text = "49";
-            Ui.Get<TextBox>(form, "tbPrefixInternational").Text = "00";
-
-            Ui.Answer(() => Ui.Click(form, "btnDatevSDD_Click"), f =>
-            {
-                FormDatevSDDsearch search = Loaded((FormDatevSDDsearch)f);
-                Select(search, "Müller Maschinenbau GmbH");
-                Ui.Click(search, "btnOK_Click");
-            });
-
-            string number = Ui.Get<Control>(form, "cbNumber").Text;
-            Assert.Equal("0049911471199;(Zentrale) Müller Maschinenbau GmbH", number);
+            Assert.Equal(number, Ui.Get<Control>(form, "cbNumber").Text);
+            // the send checks the part before ';'
             Assert.True((bool)Ui.Call(form, "Check_Number", number.Split(';')[0]));
-            Assert.Equal("(Zentrale) Müller Maschinenbau GmbH", Ui.Get<Control>(form, "tbSubject").Text);
+            Assert.Equal(subject, Ui.Get<Control>(form, "tbSubject").Text);
         }
 
         [Fact]
