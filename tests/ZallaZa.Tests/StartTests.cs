@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Windows.Forms;
 using Xunit;
 
 namespace ZallaZa.Tests
@@ -57,6 +59,19 @@ namespace ZallaZa.Tests
             Assert.Contains("MESSAGE=Es wurde kein Fax-Dokument übergeben!", output);
             Assert.DoesNotContain("Title=", output);
             Assert.Equal(0, exitCode);
+        }
+
+        /// <summary>The help file that "Hilfe" and F1 open: the compiled ZallaZa.chm beside ZallaZa.exe.</summary>
+        [Fact]
+        public void HelpFileLiesBesideZallaZa()
+        {
+            Ui.Install();
+            Ui.SetUser();
+            FormMain form = new FormMain();
+            // the form names it by the directory of the CodeBase URI: "file:/…/ZallaZa.chm" under Mono
+            string help = Ui.Get<HelpProvider>(form, "helpProvider1").HelpNamespace;
+
+            Assert.Equal("ITSF", Encoding.ASCII.GetString(File.ReadAllBytes(help.Substring("file:".Length)), 0, 4));
         }
     }
 }
