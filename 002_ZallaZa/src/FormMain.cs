@@ -1014,6 +1014,7 @@ namespace ZallaZa
 			request.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
 			System.Net.WebResponse response;
+			FileStream fileStream = null;
 
 			try
 			{
@@ -1044,7 +1045,7 @@ namespace ZallaZa
 
 				rs.Write(headerbytes, 0, headerbytes.Length);
 
-				FileStream fileStream = new FileStream(file, FileMode.Open, FileAccess.Read);
+				fileStream = new FileStream(file, FileMode.Open, FileAccess.Read);
 				long FileLength = fileStream.Length;
 				byte[] buffer = new byte[16 * 1024];
 
@@ -1101,8 +1102,17 @@ namespace ZallaZa
 				if (ex.Status == WebExceptionStatus.ProtocolError)
 					((System.Net.HttpWebResponse)ex.Response).Close();
 			}
-			catch (Exception)
-			{		// aus netting soll das nicht rausfliegen
+			catch (Exception ex)
+			{		// aus netting soll das nicht rausfliegen: Fehler anzeigen, den unvollständigen Auftrag nicht absenden
+				lbError.Items.Add(aktFaxServer);
+				lbError.Items.Add(ex.Message);
+				request.Abort();
+				return iRet;
+			}
+			finally
+			{
+				if (fileStream != null)
+					fileStream.Close();
 			}
 
 			response = null;

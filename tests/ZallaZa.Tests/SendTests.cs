@@ -122,6 +122,28 @@ namespace ZallaZa.Tests
             Assert.Contains("Alt. Fax-Server: (http://127.0.0.1:2/fax)", errors);
         }
 
+        /// <summary>A checked attachment whose file is gone: the upload fails, says why and sends nothing.</summary>
+        [Fact]
+        public void SendWithAMissingAttachmentFailsAndSendsNothing()
+        {
+            using (FaxServer server = new FaxServer())
+            {
+                Ui.Install(server.Url);
+                Ui.SetUser();
+                AddAttachment("Lageplan");
+                FormMain form = NewForm(Ui.TempFax());
+                Ui.Get<Control>(form, "cbNumber").Text = "0911-4711";
+                Ui.Click(form, "cbAnlagAllChecked_Click");
+                File.Delete(Path.Combine(Ui.ArchivPath, "Lageplan.sff"));
+
+                Assert.Equal(0, Ui.Call(form, "FaxSend"));
+                Assert.Empty(server.Received());
+                string errors = string.Join("\n", Ui.Get<ListBox>(form, "lbError").Items.Cast<object>());
+                Assert.Contains("Fax-Server: (" + server.Url + ")", errors);
+                Assert.Contains("Lageplan.sff", errors);
+            }
+        }
+
         /// <summary>The checks before sending, each with its message; nothing is sent.</summary>
         [Theory]
         [InlineData("", "0911-4711", "test@example.com", "DVN487012")]
