@@ -46,8 +46,8 @@ namespace ZallaZa
             try
             {
                 MailAddress mailAddress = new System.Net.Mail.MailAddress(MailAddressStringToPunycode(address), displayName);
-                // A space left inside the formatted address counts as a format error.
-                if (mailAddress.ToString().Trim().Contains(" "))
+                // A space left inside the formatted address (without the display name) counts as a format error.
+                if (new System.Net.Mail.MailAddress(MailAddressStringToPunycode(address)).ToString().Trim().Contains(" "))
                     throw new System.FormatException("(enthält Leerzeichen)!");
                 return true;
             }

@@ -65,6 +65,15 @@ namespace ZallaZa.Tests
             }
         }
 
+        /// <summary>The e-mail check with a display name: the address decides, a blank in it is refused.</summary>
+        [Fact]
+        public void MailCheckTakesADisplayNameAndRefusesBlanks()
+        {
+            ClassTECheck check = new ClassTECheck();
+            Assert.True(check.CheckMailAddress("test@example.com", "Kanzlei Test"));
+            Assert.Throws<System.ArgumentException>(() => check.CheckMailAddress("te st@example.com", "Kanzlei Test"));
+        }
+
         [Fact]
         public void AssistantCancelDeletesTheFaxAndExits()
         {
