@@ -21,7 +21,7 @@ namespace ZallaZa
         /// ShowColumns must keep ID and Status as attributes and the child fields in the order
         /// ProcessKontakte reads them. The list comes back sorted by Bezeichnung.
         /// </summary>
-        private const string filterExpressionForKontakt = "\r\n                    <FilterExpression>                   \r\n                      <ShowColumns list=\"@ID,@Status,Typ,Bezeichnung,Kurzname,Aliasname\"/>\r\n                      <Order><OrderField name=\"Bezeichnung\" direction=\"ASCENDING\"/></Order>\r\n                    </FilterExpression>";
+        private const string filterExpressionForKontakt = "\r\n                    <FilterExpression>                   \r\n                      <ShowColumns list=\"@ID,@Status,Bezeichnung,Kurzname,Aliasname,Typ\"/>\r\n                      <Order><OrderField name=\"Bezeichnung\" direction=\"ASCENDING\"/></Order>\r\n                    </FilterExpression>";
         /// <summary>
         /// {0} is replaced with the contact GUID via string.Format. Any literal brace added to this
         /// XML would then need doubling.
@@ -141,6 +141,9 @@ namespace ZallaZa
         //
         private void FillListDgv(string matchstring)
         {
+            // While the worker still fills SDDAdressaten, RunWorkerCompleted lists them later with the text typed so far.
+            if (this.backgroundWorkerSDD.IsBusy)
+                return;
             matchstring = matchstring.Trim().ToLower();
             Cursor cur = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
