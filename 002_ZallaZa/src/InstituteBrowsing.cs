@@ -262,6 +262,7 @@ namespace ZallaZa
 								s_FaxAdressat = s_FaxAdressat + " " + Bezeichnung2.InnerText;
 							}
 
+							bool bStandardFax = false;
 							if (node != null)
 							{
 								foreach (System.Xml.XmlNode childNode in node.ChildNodes)
@@ -272,6 +273,7 @@ namespace ZallaZa
 									// callbacks, and the last one is what stays stored.
 									if ((childNode["MediumPro"].InnerText == "5") && (childNode["KennzeichenStandard"].InnerText == "1"))
 									{
+										bStandardFax = true;
 										s_FaxNumber = childNode["NummerAdresse"].InnerText;   //Für Frm_EingabeNumber
 										if (s_callbackFaxnumber != null)
 										{
@@ -279,15 +281,11 @@ namespace ZallaZa
 										}
 									}
 								}
-								// Returns without any notice even when no child entry matched, so
-								// in that case the callback never fires and the number from the
-								// previous selection stays stored.
-								return;
 							}
-							else
+							if (!bStandardFax)
 							{
-								// Shown only when the response holds no "Kommunikationsinfos"
-								// node; at this point the addressee is always empty.
+								// Shown when the response holds no "Kommunikationsinfos" node (the
+								// addressee is then empty) or no standard fax entry.
 								MessageBox.Show(Program.MainWindowHandle, string.Format(Resource.DVN487100, s_FaxAdressat), Resource.IDS_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Information);
 							}
 						}
