@@ -46,7 +46,7 @@ namespace ZallaZa
                 // If the fax printer is missing, the whole queue is dropped instead of retrying
                 // each file.
                 if (myPrintFileQueue != null && myPrintFileQueue.Count > 0)
-                    if(bPrinterExists("IxmeZa Fax"))
+                    if(bPrinterExists(FormMain.PrinterName))
                         bPrintSuccess = PrintDocument((string)myPrintFileQueue.Dequeue(), FormMain.PrinterName);
                     else
                     {
@@ -201,8 +201,7 @@ namespace ZallaZa
         {
             var bSuccess = true;
 
-            // This checks the default name, not the PrinterName argument.
-            if (!bPrinterExists())
+            if (!bPrinterExists(PrinterName))
             {
                 bSuccess = false;
                 MessageBox.Show(global::ZallaZa.Program.MainWindowHandle, string.Format(Resource.DVN487020, PrinterName), Resource.IDS_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -214,6 +213,7 @@ namespace ZallaZa
                 {
                     bSuccess = false;
                     MessageBox.Show(global::ZallaZa.Program.MainWindowHandle, string.Format(Resource.DVN487021, fileInfo.Name, fileInfo.Extension), Resource.IDS_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    return bSuccess;
                 }
                 try
                 {
