@@ -468,6 +468,7 @@ namespace ZallaZa
                     SFFArchiv.Add(aktSFFArchiv);
                 else ArchivWriteBackConfig = true;
             }
+            archivlistkey.Close();
 
             // Faxarchiv folder/SFF Import
             string ArchivPath = Path.Combine( Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData).ToString(), @"NORNEFEN\Faxarchive\");
@@ -542,6 +543,7 @@ namespace ZallaZa
 
                 foreach (ClassSFFArchiv item in SFFArchiv)
                     archivlist.SetValue(item.ArchivName, item.ArchivFilename, RegistryValueKind.String);
+                archivlist.Close();
             }
             catch (Exception) { }
         }
