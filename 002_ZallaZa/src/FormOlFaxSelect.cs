@@ -26,6 +26,7 @@ namespace ZallaZa
         private readonly string _dsTableNameAdressList = "AdressList";
         private readonly string _dsTableNameContacts = "Contacts";
         private readonly BackgroundWorker _backgroundWorkerLoadContacts = new BackgroundWorker();
+        private readonly System.Threading.SynchronizationContext _uiContext;
         private bool _textBoxSearchStringValid = true;
 
         private DataView _dvContacts;
@@ -132,6 +133,9 @@ namespace ZallaZa
             this.helpProvider1.SetHelpKeyword(this.textBoxSearchString, "8");
             this.helpProvider1.SetHelpNavigator(this.dataGridViewContacts, HelpNavigator.TopicId);
             this.helpProvider1.SetHelpKeyword(this.dataGridViewContacts, "8");
+
+            // The worker adds its rows on this (the UI) thread, since the tables are bound to the combo box and the grid
+            this._uiContext = System.Threading.SynchronizationContext.Current;
 
             // Start backgroundworker
             this._backgroundWorkerLoadContacts.RunWorkerAsync();
@@ -349,10 +353,11 @@ namespace ZallaZa
                 }
 
                 var row = this._ds.Tables[this._dsTableNameAdressList].Rows;
-                row.Add(
+                object[] values = {
                            iAdressListCount.ToString(), // ID
                            olExchangeDefaultAddresslist.Name as string, // AdressList Name
-                           olExchangeDefaultAddresslist.ID as string); // AdressList ID
+                           olExchangeDefaultAddresslist.ID as string }; // AdressList ID
+                this._uiContext.Send(_ => row.Add(values), null);
                 // IDs are the running index as text, so "0", "1", "2" in Outlook order; contact
                 // rows point back to lists through this value.
                 iAdressListCount++;
@@ -459,9 +464,12 @@ namespace ZallaZa
                                     // Adding a row to the sorted view can move the current
                                     // position, so it is saved and restored to keep the user's
                                     // selection while loading.
-                                    var currentRow = this._bsContacts.Position;
-                                    this._ds.Tables[this._dsTableNameContacts].Rows.Add(rowContact);
-                                    this._bsContacts.Position = currentRow;
+                                    this._uiContext.Send(_ =>
+                                    {
+                                        var currentRow = this._bsContacts.Position;
+                                        this._ds.Tables[this._dsTableNameContacts].Rows.Add(rowContact);
+                                        this._bsContacts.Position = currentRow;
+                                    }, null);
                                 }
                             }
 
