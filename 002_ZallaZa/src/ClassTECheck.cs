@@ -45,9 +45,10 @@ namespace ZallaZa
         {
             try
             {
-                MailAddress mailAddress = new System.Net.Mail.MailAddress(MailAddressStringToPunycode(address), displayName);
+                string asciiAddress = MailAddressStringToPunycode(address);
+                MailAddress mailAddress = new System.Net.Mail.MailAddress(asciiAddress, displayName);
                 // A space left inside the formatted address (without the display name) counts as a format error.
-                if (new System.Net.Mail.MailAddress(MailAddressStringToPunycode(address)).ToString().Trim().Contains(" "))
+                if (new System.Net.Mail.MailAddress(asciiAddress).ToString().Trim().Contains(" "))
                     throw new System.FormatException("(enthält Leerzeichen)!");
                 return true;
             }
