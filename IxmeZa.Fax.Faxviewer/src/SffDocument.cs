@@ -15,7 +15,7 @@ namespace IxmeZa.Fax.Faxviewer
       NOSFF,
       CORRUPT
     }
-    private SffDocumentHead dkk;
+    private SffDocumentHead sffDocumentHead;
     private int byte_pos;
 
     private enumSTATE m_state;
@@ -24,10 +24,10 @@ namespace IxmeZa.Fax.Faxviewer
 
     private const ushort const_offset_first_page = 20;
 
-    private sendBnp my_CB;
+    private sendBitmap my_CB;
 
     public enumSTATE state { get { return m_state; } }
-    public SffDocument(ref byte[] data, sendBnp cb)
+    public SffDocument(ref byte[] data, sendBitmap cb)
     {
       try
       {
@@ -36,7 +36,7 @@ namespace IxmeZa.Fax.Faxviewer
         list_sffpages = new List<SffPage>();
         _list_bitmaps = new List<Bitmap>();
         get_SffDocumentHeader(ref data);
-        if (dkk.isSFF)
+        if (sffDocumentHead.isSFF)
         {
           get_SffPages(ref data);
         }
@@ -62,36 +62,36 @@ namespace IxmeZa.Fax.Faxviewer
     #region privat
     private void get_SffDocumentHeader(ref byte[] data)
     {
-      dkk = new SffDocumentHead(ref data,ref byte_pos);
+      sffDocumentHead = new SffDocumentHead(ref data,ref byte_pos);
     }
 
     private void get_SffPages(ref byte[] data)
     {
       // Reading the header leaves the position at 20, so it only moves when the header points
       // elsewhere.
-      if (dkk.Offset_first_page_header != const_offset_first_page)
+      if (sffDocumentHead.Offset_first_page_header != const_offset_first_page)
       {
-        byte_pos = dkk.Offset_first_page_header;
+        byte_pos = sffDocumentHead.Offset_first_page_header;
       }
 
-      int pos = 100;
-      if (dkk.Page_count > 1)
+      int progress_step = 100;
+      if (sffDocumentHead.Page_count > 1)
       {
         // Each page adds this share to the progress value; with 3 pages the steps are 33, 66, 99,
         // so the total never quite reaches 100 unless the count divides it.
-        pos = 100 / dkk.Page_count;
+        progress_step = 100 / sffDocumentHead.Page_count;
       }
 
-      int i = 0;
+      int progress = 0;
       // Pages are read until one reports no following header, not by page count; the loop body
       // runs at least once even when the count is zero.
       do
       {
         list_sffpages.Add(new SffPage(ref data,ref byte_pos));
         _list_bitmaps.Add(list_sffpages.Last().bmSeite);
-        i = i + pos;
+        progress = progress + progress_step;
         if(my_CB != null)
-          my_CB(list_sffpages.Last().bmSeite, i);
+          my_CB(list_sffpages.Last().bmSeite, progress);
       }
       while (list_sffpages.Last().header);
     }

@@ -22,9 +22,9 @@ namespace IxmeZa.Fax.Faxviewer
     //SffDocumentHead.offset_document_end DWORD Vorlageinformations-Begrenzer bzw. Offset im File zum Dateiende
     private uint offset_document_end;
 
-    public SffDocumentHead(ref byte[] data,ref int bit_pos)
+    public SffDocumentHead(ref byte[] data,ref int byte_pos)
     {
-      get_Document_Head(ref bit_pos, ref data);
+      get_Document_Head(ref byte_pos, ref data);
     }
 
     public ushort Offset_first_page_header { get { return _offset_first_page_header; } }
@@ -32,7 +32,7 @@ namespace IxmeZa.Fax.Faxviewer
     /// <summary>
     /// The signature is compared as the first four bytes read little-endian into one 32-bit value.
     /// </summary>
-    public bool isSFF { get { return (sff_id == 1717986899) ? true : false; } }
+    public bool isSFF { get { return sff_id == 1717986899; } }
 
     #region privat
     private void get_Document_Head(ref int byte_pos,ref byte[] data)

@@ -5,5 +5,5 @@ namespace IxmeZa.Fax.Faxviewer
   /// <summary>
   /// Hands on each decoded page and the progress value (percent of the pages).
   /// </summary>
-  internal delegate void sendBnp(Bitmap bmSeite, int progress);
+  internal delegate void sendBitmap(Bitmap bmSeite, int progress);
 }
