@@ -331,9 +331,9 @@ namespace ZallaZa
                                 if (beziehungen == 0 && reader.Name == "Beziehung")
                                 {
                                     string rolle = reader.GetAttribute("Rolle");
-                                    string bezehgname = reader.GetAttribute("Name");
+                                    string beziehungName = reader.GetAttribute("Name");
                                     lbDatevBeziehungen.Items.Add(string.Format("{0}", rolle));
-                                    lbDatevBeziehungen.Items.Add(string.Format("    {0}", bezehgname));
+                                    lbDatevBeziehungen.Items.Add(string.Format("    {0}", beziehungName));
                                     lbDatevBeziehungen.Items.Add(string.Format(" "));
                                 }
                             }
@@ -490,8 +490,7 @@ namespace ZallaZa
                     return;
                 }
             }
-            string strCap = "IxmeZa Fax";
-            MessageBox.Show("Bei diesem Adressaten ist keine Fax-Nummer hinterlegt!", strCap, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show("Bei diesem Adressaten ist keine Fax-Nummer hinterlegt!", Resource.IDS_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
         
 

@@ -1302,7 +1302,6 @@ namespace ZallaZa
 						}
 						catch (Exception ex2)
 						{
-							string message = ex2.Message;
 							lbError.Items.Add(DateTime.Now.ToString(ErrorTimeFormat) + "Alt. Fax-Server: ungültige URL (" + AltHTTPServer + ")");
 							lbError.Items.Add(ex2.Message);
 						}
@@ -1326,7 +1325,7 @@ namespace ZallaZa
 
 		private void btnFaxSend_Click(object sender, EventArgs e)
 		{
-            bool bWrongMail = false;
+            bool bNumberOK = false;
             String cbNumberString = "";
             if (cbHeadline.Text.Trim().Length == 0)
             {
@@ -1339,12 +1338,12 @@ namespace ZallaZa
             else
             {   // check numero ist ok or abort
                 cbNumberString = cbNumber.Text.Split(';')[0];
-                bWrongMail = Check_Number(cbNumberString);
-                if (!bWrongMail)
+                bNumberOK = Check_Number(cbNumberString);
+                if (!bNumberOK)
                      MessageBox.Show(Program.MainWindowHandle, string.Format(Resource.DVN487011, cbNumberString), Resource.IDS_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
-            if (bWrongMail && bcheckmail())
+            if (bNumberOK && bcheckmail())
             {
 				if (FaxSend() == 1)
                 {
@@ -2061,7 +2060,6 @@ namespace ZallaZa
             if (!RemoveInternational && !RemoveZero && !InsertZero && !MakeCanonic)
                 return num;
 
-            int i1 = num.IndexOf("+");
             String national = "";
             String areacode = "";
             String rest = "";
@@ -2130,10 +2128,9 @@ namespace ZallaZa
             {   // empty passwords wont decrypt
                 try
                 {
-                    byte[] toDecrypt = encrypted;
                     if (encrypted == null) throw new ArgumentNullException("Buffer");
                     byte[] plainBytes = System.Security.Cryptography.ProtectedData.Unprotect(
-                        toDecrypt, s_aditionalEntropy, System.Security.Cryptography.DataProtectionScope.CurrentUser);
+                        encrypted, s_aditionalEntropy, System.Security.Cryptography.DataProtectionScope.CurrentUser);
                     result = System.Text.Encoding.UTF8.GetString(plainBytes).TrimEnd();
                 }
                 catch (CryptographicException ex)

@@ -68,10 +68,10 @@ namespace ZallaZa
             this.InitializeComponent();
 
             // Create the data table for Dataset
-            var ds = this._ds.Tables.Add(this._dsTableNameAdressList);
-            ds.Columns.Add("ID", typeof(string));
-            ds.Columns.Add("Name", typeof(string));
-            ds.Columns.Add("OlAdressListEntryID", typeof(string));
+            var dtAdressList = this._ds.Tables.Add(this._dsTableNameAdressList);
+            dtAdressList.Columns.Add("ID", typeof(string));
+            dtAdressList.Columns.Add("Name", typeof(string));
+            dtAdressList.Columns.Add("OlAdressListEntryID", typeof(string));
 
             // Bind Dataset to binding sources
             this._bsAdressList.DataSource = this._ds;
@@ -165,7 +165,7 @@ namespace ZallaZa
             {
                 try
                 {
-                    this.UpdateContractFilter();
+                    this.UpdateContactFilter();
                 }
                 catch (Exception)
                 {
@@ -276,7 +276,7 @@ namespace ZallaZa
 
             try
             {
-                this.UpdateContractFilter();
+                this.UpdateContactFilter();
             }
             catch (Exception)
             {
@@ -352,12 +352,12 @@ namespace ZallaZa
                     continue;
                 }
 
-                var row = this._ds.Tables[this._dsTableNameAdressList].Rows;
+                var rows = this._ds.Tables[this._dsTableNameAdressList].Rows;
                 object[] values = {
                            iAdressListCount.ToString(), // ID
                            olExchangeDefaultAddresslist.Name as string, // AdressList Name
                            olExchangeDefaultAddresslist.ID as string }; // AdressList ID
-                this._uiContext.Send(_ => row.Add(values), null);
+                this._uiContext.Send(_ => rows.Add(values), null);
                 // IDs are the running index as text, so "0", "1", "2" in Outlook order; contact
                 // rows point back to lists through this value.
                 iAdressListCount++;
@@ -438,20 +438,20 @@ namespace ZallaZa
             {
                 var msId = olDataStoreFolder.EntryID as string;
 
-                foreach (DataRow contactRow in this._ds.Tables[this._dsTableNameAdressList].Rows)
+                foreach (DataRow adressListRow in this._ds.Tables[this._dsTableNameAdressList].Rows)
                 {
-                    if ((contactRow["OlAdressListEntryID"] as string).EndsWith(msId, StringComparison.InvariantCultureIgnoreCase))
+                    if ((adressListRow["OlAdressListEntryID"] as string).EndsWith(msId, StringComparison.InvariantCultureIgnoreCase))
                     {
                         var iContactCount = 0;
                         // If several address lists end with the same EntryID, the folder's items
                         // are read once per list and each row is tagged with that list's ID.
                         foreach (dynamic olOneContact in olDataStoreFolder.Items)
                         {
-                            var enumerable = olOneContact.MessageClass as string;
-                            if (enumerable != null && (enumerable == "IPM.Contact"))
+                            var messageClass = olOneContact.MessageClass as string;
+                            if (messageClass != null && (messageClass == "IPM.Contact"))
                             {
                                 var rowContact = this._ds.Tables[this._dsTableNameContacts].NewRow();
-                                rowContact["AdressListID"] = contactRow["ID"] as string;
+                                rowContact["AdressListID"] = adressListRow["ID"] as string;
                                 rowContact["CompanyName"] = olOneContact.CompanyName;
                                 rowContact["FullName"] = olOneContact.LastNameAndFirstName;
                                 rowContact["BusinessFaxNumber"] = olOneContact.BusinessFaxNumber;
@@ -499,7 +499,7 @@ namespace ZallaZa
 
             foreach (var olFolder in olDataStoreFolder.Folders)
             {
-                this.recReadAdressListFolderCont((dynamic)olFolder);
+                this.recReadAdressListFolderCont(olFolder);
                 if (this._backgroundWorkerLoadContacts.CancellationPending)
                 {
                     return;
@@ -507,7 +507,7 @@ namespace ZallaZa
             }
         }
 
-        void UpdateContractFilter()
+        void UpdateContactFilter()
         {
             if ((this._bsAdressList.Current != null) && (this.textBoxSearchString.Text != null))
             {

@@ -198,7 +198,7 @@ namespace ZallaZa
 				xmlHelpString = "<filter>" + instiString + "</filter>";	
 				request.SetParameter("FilterExpression", xmlHelpString);
 
-				bool bSearchCompleted = false;
+				bool bHasErrors = false;
 
 				using (dynamic response = request_handler.Execute(request))
 				{
@@ -208,11 +208,11 @@ namespace ZallaZa
 						// returned.
 						if (message.MessageType == "Exception")
 						{
-							bSearchCompleted = true;
+							bHasErrors = true;
 						}
 					}
 
-					if (!bSearchCompleted)
+					if (!bHasErrors)
 					{
 						if (response.HasData)
 						{

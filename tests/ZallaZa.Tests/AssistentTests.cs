@@ -16,7 +16,7 @@ namespace ZallaZa.Tests
             Ui.Get<TextBox>(assistent, "tb_Password").Text = password;
         }
 
-        /// <summary>Job 2: nothing set up: the assistant comes up after the start, OK fills the main form.</summary>
+        /// <summary>Nothing set up: the assistant comes up after the start, OK fills the main form.</summary>
         [Fact]
         public void AssistantAfterFirstStartFillsTheMainForm()
         {

@@ -45,7 +45,7 @@ namespace ZallaZa.Tests
             return key.GetValueNames().OrderBy(n => n).ToArray();
         }
 
-        /// <summary>Job 6: the fax kept as attachment under a chosen name; the same name refused; renamed.</summary>
+        /// <summary>The fax kept as attachment under a chosen name; the same name refused; renamed.</summary>
         [Fact]
         public void SaveAsAttachmentRefusesTheSameNameAndRenames()
         {
@@ -134,7 +134,7 @@ namespace ZallaZa.Tests
             Assert.Equal(3, Archived().Length);
         }
 
-        /// <summary>Job 7: "Vorschau" starts Faxviewer.exe from the program's folder with the fax and the checked attachments.</summary>
+        /// <summary>"Vorschau" starts Faxviewer.exe from the program's folder with the fax and the checked attachments.</summary>
         [Fact]
         public void PreviewStartsFaxviewerWithFaxAndCheckedAttachments()
         {
@@ -160,7 +160,7 @@ namespace ZallaZa.Tests
             Assert.Contains("Anhang.sff", viewer);
         }
 
-        /// <summary>Job 8: while recording, the printer's start with a printout puts it into the archive instead of the dialog.</summary>
+        /// <summary>While recording, the printer's start with a printout puts it into the archive instead of the dialog.</summary>
         [Fact]
         public void PrintoutWhileRecordingGoesIntoTheArchive()
         {

@@ -32,7 +32,7 @@ namespace ZallaZa.Tests
             grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Selected = true;
         }
 
-        /// <summary>Job 10: "Datev-Stammdaten" from FormMain, pick a contact: its fax number and name go to number and subject.</summary>
+        /// <summary>"Datev-Stammdaten" from FormMain, pick a contact: its fax number and name go to number and subject.</summary>
         [Theory]
         // "+49 89 123456" without blanks: MakeCanonic gives the international form
         [InlineData("Meier, Anna", "004989123456; Meier, Anna", "Meier, Anna")]
@@ -101,7 +101,7 @@ namespace ZallaZa.Tests
             return menu.MenuItems.Cast<MenuItem>().First(m => m.Text == type);
         }
 
-        /// <summary>Job 11: an institution type chosen; its standard fax number and name go to number and subject.</summary>
+        /// <summary>An institution type chosen; its standard fax number and name go to number and subject.</summary>
         [Fact]
         public void InstitutePickFillsNumberAndSubject()
         {

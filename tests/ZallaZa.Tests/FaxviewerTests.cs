@@ -20,7 +20,7 @@ namespace ZallaZa.Tests
             return page.GetPixel(x, y).GetBrightness() < 0.5;
         }
 
-        /// <summary>Job 12: every page decoded (MH) and handed on, the drawing where it was drawn.</summary>
+        /// <summary>Every page decoded (MH) and handed on, the drawing where it was drawn.</summary>
         [Fact]
         public void SampleFaxDecodesToItsPages()
         {

@@ -27,7 +27,7 @@ namespace ZallaZa.Tests
             key.Close();
         }
 
-        /// <summary>Job 3: "Fax senden" uploads fax, checked attachments and fields, saves, deletes the fax and exits.</summary>
+        /// <summary>"Fax senden" uploads fax, checked attachments and fields, saves, deletes the fax and exits.</summary>
         [Fact]
         public void SendUploadsFaxWithAttachmentsAndExits()
         {
@@ -68,7 +68,7 @@ namespace ZallaZa.Tests
             }
         }
 
-        /// <summary>Job 4: with /N: and a configured server, user and password the fax goes out at start.</summary>
+        /// <summary>With /N: and a configured server, user and password the fax goes out at start.</summary>
         [Fact]
         public void StartWithNumberSendsAtOnceAndExits()
         {

@@ -9,7 +9,7 @@ namespace ZallaZa.Tests
 {
     public class SettingsTests
     {
-        /// <summary>Job 5: user and global settings saved to the registry and read back at the next start.</summary>
+        /// <summary>User and global settings saved to the registry and read back at the next start.</summary>
         [Fact]
         public void SettingsAndPasswordAreKeptAcrossARestart()
         {

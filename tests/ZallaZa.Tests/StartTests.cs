@@ -9,7 +9,7 @@ namespace ZallaZa.Tests
 {
     public class StartTests
     {
-        /// <summary>Job 1: the printer's start with options fills the fields and tops the histories.</summary>
+        /// <summary>The printer's start with options fills the fields and tops the histories.</summary>
         [Fact]
         public void StartWithFaxAndOptions()
         {
